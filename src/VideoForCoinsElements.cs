@@ -1,0 +1,21 @@
+using UnityEngine;
+
+
+
+using UnityEngine.UI;
+
+
+
+/// <summary>
+/// Serializable group of rewarded-video prompt labels: title, accept and decline.
+/// </summary>
+[System.Serializable]
+public class VideoForCoinsElements {
+
+		public Text videoTitle;
+
+		public Text videoYes;
+
+		public Text videoNo;
+
+}
