@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the root of a menu that MenuManager opens and closes.
+/// </summary>
+public class Menu : MonoBehaviour {
+}
