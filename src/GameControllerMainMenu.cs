@@ -236,8 +236,8 @@ public class GameControllerMainMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rebuilds unlock hints without unlocking anything; unlike UnlockNextLevel it swaps the digit
-	/// '3' in the localized text.
+	/// Rebuilds unlock hints without unlocking anything; like UnlockNextLevel it swaps the digit
+	/// '5' in the localized text.
 	/// </summary>
 	public void SetUnlockNextLevelText()
 	{
@@ -246,19 +246,19 @@ public class GameControllerMainMenu : MonoBehaviour
 		{
 			if (GeneralSettings.starsWonInLevel[i - 1] == 0 && Variables.isLevelUnlocked[i] == 0)
 			{
-				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel.Replace('3', '5');
+				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel;
 			}
 			else if (GeneralSettings.starsWonInLevel[i - 1] == 1 && Variables.isLevelUnlocked[i] == 0)
 			{
-				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel.Replace('3', '4');
+				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel.Replace('5', '4');
 			}
 			else if (GeneralSettings.starsWonInLevel[i - 1] == 2 && Variables.isLevelUnlocked[i] == 0)
 			{
-				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel;
+				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel.Replace('5', '3');
 			}
 			else if (GeneralSettings.starsWonInLevel[i - 1] == 3 && Variables.isLevelUnlocked[i] == 0)
 			{
-				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel.Replace('3', '2');
+				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevel.Replace('5', '2');
 			}
 			else if (GeneralSettings.starsWonInLevel[i - 1] == 4 && Variables.isLevelUnlocked[i] == 0)
 			{

@@ -177,7 +177,7 @@ public class GameControllerMenu : MonoBehaviour {
         int nativeAdsElemetnsLength = this.nativeElemets.Length;
         for (var i = 0; i < nativeAdsElemetnsLength; i++)
         {
-            Transform nativeChild = this.nativeElemets[0].transform;
+            Transform nativeChild = this.nativeElemets[i].transform;
             BannerAndInterstital.Instance.nativeAd.RegisterGameObjectForImpression(nativeChild.GetChild(0).gameObject, new Button[] { nativeChild.GetChild(6).GetComponent<Button>() });
         }
 
@@ -418,7 +418,7 @@ public class GameControllerMenu : MonoBehaviour {
         menuSettingsTexts.selectYourLanguage.text = LanguageManager.selectYourLanguage;
         menuSettingsTexts.settings.text = LanguageManager.settings;
         menuSettingsTexts.languageBtn.text = LanguageManager.languageBtn;
-        menuSettingsTexts.notificationBtnText.text = GeneralSettings.showNotifications ? LanguageManager.notificationsONBtn : LanguageManager.notificationsONBtn;
+        menuSettingsTexts.notificationBtnText.text = GeneralSettings.showNotifications ? LanguageManager.notificationsONBtn : LanguageManager.notificationsOFFBtn;
         menuSettingsTexts.quitYes.text = LanguageManager.quitYes;
         menuSettingsTexts.quitNo.text = LanguageManager.quitNo;
 
