@@ -49,6 +49,9 @@ public static class Program
             case "click":
                 Click(words[1], words.Length > 2 ? words[2] : null);
                 break;
+            case "press":
+                Press(string.Join(" ", words.Skip(1)));
+                break;
             case "back":
                 Engine.PressKey(KeyCode.Escape);
                 break;
@@ -66,7 +69,7 @@ public static class Program
                 Application.Quit();
                 return;
             default:
-                throw new ArgumentException("commands: click Type.Method [argument], back, swipe N, wait N, pause, resume, quit");
+                throw new ArgumentException("commands: click Type.Method [argument], press path/of/button, back, swipe N, wait N, pause, resume, quit");
         }
         Engine.Run(1);
     }
@@ -88,6 +91,14 @@ public static class Program
         {
             Engine.Report(target, e.InnerException);
         }
+    }
+
+    // A tap on a button shown on screen, named by its path, runs what its onClick holds.
+    static void Press(string path)
+    {
+        var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => PathOf(b.transform) == path && b.interactable)
+            ?? throw new ArgumentException("no button " + path + " is shown");
+        button.onClick.Invoke();
     }
 
     // The drag events an EventSystem sends while the finger moves the level pages, over five frames.
@@ -112,6 +123,15 @@ public static class Program
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         var menus = UnityEngine.Object.FindObjectsOfType<Menu>().Select(m => m.gameObject.name).ToArray();
         if (menus.Length > 0) Console.WriteLine("open: " + string.Join(", ", menus));
+        var snap = UnityEngine.Object.FindObjectOfType<HorizontalScrollSnap>();
+        if (snap != null)
+        {
+            var arrows = new[] { snap.leftButton, snap.rightButton }.Where(a => a.activeSelf).Select(a => a.name).ToArray();
+            Console.WriteLine("level pages: page " + Math.Round(-snap.ScreensContainer.localPosition.x / Scenes.PageWidth) + " shown"
+                + (arrows.Length > 0 ? ", " + string.Join(", ", arrows) : ""));
+        }
+        var controller = UnityEngine.Object.FindObjectOfType<GameControllerMenu>();
+        if (controller != null && controller.wifiIcon.activeInHierarchy) Console.WriteLine("no internet: the Wi-Fi icon is shown");
         foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
         {
             if (shown.TryGetValue(text, out string before) && before == text.text) continue;
