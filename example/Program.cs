@@ -71,7 +71,7 @@ public static class Program
             default:
                 throw new ArgumentException("commands: click Type.Method [argument], press path/of/button, back, swipe N, wait N, pause, resume, quit");
         }
-        Engine.Run(1);
+        Engine.Run(0.1f);
     }
 
     // As a button's onClick calls a component's public method, with the argument set on the button.

@@ -92,6 +92,7 @@ public static class Scenes
         }
         texts.settings = Label("title", m.settings.transform);
         texts.languageBtn = Label("language button", m.settings.transform);
+        texts.languageBtn.gameObject.AddComponent<Button>().onClick.AddListener(() => menuManager.ShowMenu(m.language));
         texts.notificationBtnText = Label("notifications button", m.settings.transform);
         texts.settingsFacebookLogInOut = Label("log in button", m.settings.transform);
         texts.rateThisApp = Label("title", m.rateUsMenu.transform);
