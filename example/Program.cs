@@ -136,7 +136,8 @@ public static class Program
         {
             if (shown.TryGetValue(text, out string before) && before == text.text) continue;
             shown[text] = text.text;
-            Console.WriteLine("  " + PathOf(text.transform) + ": \"" + text.text.Replace("\n", "\\n") + "\"");
+            string font = text.font == null || text.font == FontManager.Instance.defaultFont ? "" : " (" + text.font.name + ")";
+            Console.WriteLine("  " + PathOf(text.transform) + ": \"" + text.text.Replace("\n", "\\n") + "\"" + font);
         }
         foreach (var e in Engine.events) Console.WriteLine(e);
         Engine.events.Clear();

@@ -103,7 +103,7 @@ public class AssetsController : MonoBehaviour {
 				// A gzip file ends with the decompressed size in four bytes.
 				byte[] buffer = new byte[decompressionChunk];
 				compressed.Seek (-4, SeekOrigin.End);
-				compressed.Read (buffer, 0, 4);
+				compressed.ReadExactly (buffer, 0, 4);
 				float size = System.BitConverter.ToUInt32 (buffer, 0);
 				compressed.Seek (0, SeekOrigin.Begin);
 				int read;

@@ -23,6 +23,7 @@ public class JobTests
         // Thai names pass through ThaiFontAdjuster: a tone mark with no vowel above takes its lowered form.
         Assert.Contains("\uF70B", After(output, "back"));
         Assert.DoesNotContain("\u0E49", After(output, "back"));
+        Assert.Contains("Canvas/settings/title: \"การตั้งค่า\" (thai font)", output);
         Assert.Equal("_th", game.Pref("choosenLanguage"));
     }
 
