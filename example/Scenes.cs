@@ -253,18 +253,19 @@ public static class Scenes
         loading.loadingFill.fillAmount = 0;
         loading.loadingText = Label("loading", canvas);
         loading.fillArea = Obj("fill area", canvas);
-        loading.regularObjects = Obj("regular", canvas, false);
-        loading.regularText1 = Label("line 1", loading.regularObjects.transform);
-        loading.regularText2 = Label("line 2", loading.regularObjects.transform);
-        loading.timeAttackObjects = Obj("time attack", canvas, false);
-        loading.timeAttackText1 = Label("line 1", loading.timeAttackObjects.transform);
-        loading.timeAttackText2 = Label("line 2", loading.timeAttackObjects.transform);
-        loading.turnOnNetTextObjects = Obj("turn on internet", canvas, false);
-        loading.turnOnNetText1 = Label("line 1", loading.turnOnNetTextObjects.transform);
-        loading.turnOnNetText2 = Label("line 2", loading.turnOnNetTextObjects.transform);
-        loading.errorWhileDownloadingTextObjects = Obj("download error", canvas, false);
-        loading.errorText1 = Label("line 1", loading.errorWhileDownloadingTextObjects.transform);
-        loading.errorText2 = Label("line 2", loading.errorWhileDownloadingTextObjects.transform);
+        loading.regularObjects = Lines("regular", canvas, out loading.regularText1, out loading.regularText2);
+        loading.timeAttackObjects = Lines("time attack", canvas, out loading.timeAttackText1, out loading.timeAttackText2);
+        loading.turnOnNetTextObjects = Lines("turn on internet", canvas, out loading.turnOnNetText1, out loading.turnOnNetText2);
+        loading.errorWhileDownloadingTextObjects = Lines("download error", canvas, out loading.errorText1, out loading.errorText2);
+    }
+
+    // A hidden group of two lines of text on the loading screen.
+    static GameObject Lines(string name, Component canvas, out Text line1, out Text line2)
+    {
+        var group = Obj(name, canvas, false);
+        line1 = Label("line 1", group.transform);
+        line2 = Label("line 2", group.transform);
+        return group;
     }
 
     // A level's or the tutorial's screen: only its labels, since its gameplay is not part of this code.
