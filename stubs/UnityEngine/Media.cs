@@ -80,8 +80,8 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         internal static readonly List<AssetBundle> loaded = new List<AssetBundle>();
-        internal List<string> scenes = new List<string>();
-        List<string> assets = new List<string>();
+        internal readonly List<string> scenes = new List<string>();
+        readonly List<string> assets = new List<string>();
 
         public static AssetBundle LoadFromFile(string path)
         {
@@ -89,9 +89,9 @@ namespace UnityEngine
             var bundle = new AssetBundle { name = Path.GetFileName(path) };
             foreach (var line in File.ReadAllLines(path).Where(l => l.Contains(' ')))
             {
-                (line.StartsWith("Scene ") ? bundle.scenes : bundle.assets).Add(line);
+                if (line.StartsWith("Scene ")) bundle.scenes.Add(line.Substring(6));
+                else bundle.assets.Add(line);
             }
-            bundle.scenes = bundle.scenes.Select(s => s.Substring(6)).ToList();
             loaded.Add(bundle);
             return bundle;
         }
