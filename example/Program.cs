@@ -16,6 +16,7 @@ using UnityEngine.UI.Extensions;
 public static class Program
 {
     static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
+    static string loupeShown;
 
     public static void Main()
     {
@@ -106,6 +107,8 @@ public static class Program
     {
         var snap = UnityEngine.Object.FindObjectOfType<HorizontalScrollSnap>() ?? throw new ArgumentException("the level pages are not shown");
         var drag = new PointerEventData();
+        var scroll = snap.GetComponent<ScrollRect>();
+        scroll.OnBeginDrag(drag);
         for (int i = 0; i < 5; i++)
         {
             snap.OnDrag(drag);
@@ -113,6 +116,7 @@ public static class Program
             Engine.Frame();
         }
         snap.OnEndDrag(drag);
+        scroll.OnEndDrag(drag);
     }
 
     static string PathOf(Transform t) { return t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name; }
@@ -127,8 +131,15 @@ public static class Program
         if (snap != null)
         {
             var arrows = new[] { snap.leftButton, snap.rightButton }.Where(a => a.activeSelf).Select(a => a.name).ToArray();
-            Console.WriteLine("level pages: page " + Math.Round(-snap.ScreensContainer.localPosition.x / Scenes.PageWidth) + " shown"
+            Console.WriteLine("level pages: page " + (int)Math.Round(-snap.ScreensContainer.localPosition.x / Scenes.PageWidth) + " shown"
                 + (arrows.Length > 0 ? ", " + string.Join(", ", arrows) : ""));
+        }
+        var loupe = UnityEngine.Object.FindObjectOfType<LoupeController>();
+        if (loupe != null)
+        {
+            Vector2 glass = loupe.loupe.GetComponent<RectTransform>().anchoredPosition;
+            string at = "loupe: at " + (int)Math.Round(glass.x) + ", " + (int)Math.Round(glass.y);
+            if (at != loupeShown) Console.WriteLine(loupeShown = at);
         }
         var controller = UnityEngine.Object.FindObjectOfType<GameControllerMenu>();
         if (controller != null && controller.wifiIcon.activeInHierarchy) Console.WriteLine("no internet: the Wi-Fi icon is shown");

@@ -35,6 +35,8 @@ public class JobTests
         Assert.Contains("Canvas/Tutorial/skipText: \"Skip\"", first);
         string later = new Game().Returning().Run("wait 5", StartButton, "wait 1");
         Assert.Contains("particles: leaves play", After(later, "wait 5"));
+        // The loupe's line is printed only when the glass has moved since the last print.
+        Assert.Contains("loupe: at", After(later, "wait 5"));
         Assert.Contains("open: levelMenu_1, settingsSubMenu", After(later, StartButton));
     }
 

@@ -161,8 +161,10 @@ public class RuleTests
     public void LevelPagesLeaveOutEveryThirdPageAndArrowsPointToTheLastUnlockedLevel()
     {
         var game = new Game().Returning().Prefs("unlockedLevel2 i 1", "unlockedLevel3 i 1", "unlockedLevel4 i 1", "numberOfUnlockedLevelInWorldOne i 4");
-        string output = game.Run(StartButton, "click HorizontalScrollSnap.ScrollRightToUnlocked", "wait 2", "swipe -30", "wait 1", "swipe -30", "wait 1", "swipe -30", "wait 1");
+        string output = game.Run(StartButton, "swipe 20", "wait 0.5", "click HorizontalScrollSnap.ScrollRightToUnlocked", "wait 2", "swipe -30", "wait 1", "swipe -30", "wait 1", "swipe -30", "wait 1");
         Assert.Contains("level pages: page 0 shown, right arrow", After(output, StartButton));
+        // Pages dragged past the first one come back to it once the finger lifts.
+        Assert.Contains("level pages: page 0 shown, right arrow", After(output, "wait 0.5"));
         // The fourth level stands on page 4: page 2 is left out.
         Assert.EndsWith("level pages: page 4 shown", After(output, "wait 2"));
         Assert.Contains("level pages: page 7 shown, left arrow", After(output, "wait 1"));

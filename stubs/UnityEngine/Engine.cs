@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop. The host (example/) registers the scenes' builders,
 // loads the first scene, runs the frames and passes on keys and application events; this class
 // calls the scripts' messages in Unity's order: Awake and OnEnable when an object becomes active,
-// Start before the first Update, Update every frame, then the coroutines, then scene loads.
+// Start before the first Update, Update every frame, then the coroutines, LateUpdate, then scene loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -64,6 +64,7 @@ namespace UnityEngine
                 if (!c.done && c.ready()) Step(c);
             }
             coroutines.RemoveAll(c => c.done);
+            foreach (var b in ActiveBehaviours().Where(b => b.started)) Call(b, "LateUpdate");
             keysDown.Clear();
             foreach (var op in loads) op.progress = 0.9f;
             if (loads.Count > 0 && loads[0].allowSceneActivation)

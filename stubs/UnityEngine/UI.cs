@@ -2,6 +2,7 @@
 // of UnityEngine.EventSystems. Nothing is drawn: the host reads what the components hold.
 using System.Collections.Generic;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
@@ -42,11 +43,27 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
-    /// <summary>The normalized position moves the content across the width it has beyond the viewport.</summary>
-    public class ScrollRect : MonoBehaviour
+    /// <summary>
+    /// The normalized position moves the content across the width it has beyond the viewport. Its
+    /// movement is elastic: once the drag ends, content dragged past either end eases back inside.
+    /// </summary>
+    public class ScrollRect : MonoBehaviour, IBeginDragHandler, IEndDragHandler
     {
+        const float Elasticity = 0.1f;
         public RectTransform content;
         public bool horizontal = true;
+        bool dragging;
+
+        public void OnBeginDrag(PointerEventData eventData) { dragging = true; }
+        public void OnEndDrag(PointerEventData eventData) { dragging = false; }
+
+        void LateUpdate()
+        {
+            float x = content.localPosition.x, inside = x > 0 ? 0 : x < -Range ? -Range : x;
+            if (dragging || x == inside) return;
+            x = Mathf.Abs(inside - x) < 0.005f ? inside : Mathf.Lerp(x, inside, Time.deltaTime / Elasticity);
+            content.localPosition = new Vector3(x, content.localPosition.y, content.localPosition.z);
+        }
 
         float Range { get { return content.rect.width - ((RectTransform)transform).rect.width; } }
 
