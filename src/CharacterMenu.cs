@@ -134,6 +134,7 @@ public class CharacterMenu : MonoBehaviour
 
 		if ( CharacterMenuPhases == Enums.CharacterMenuPhases.SHOW_4 ) { 
 			nextStepInTutorialButton.interactable = false;
+			TapToContinueText.SetActive(false);
 			yesNoButtons.SetActive (true);
 		}
 	}

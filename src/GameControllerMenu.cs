@@ -97,8 +97,8 @@ public class GameControllerMenu : MonoBehaviour {
             if (GeneralSettings.remindMeLater == 1)
             {
                 // Second prompt: after the first game of a session, on app start 2 or 3, and only
-                // if the first prompt was never shown.
-                if (GeneralSettings.gamesInSession == 1 && GeneralSettings.numberOfAppStarts > 1 && GeneralSettings.numberOfAppStarts <= 3 && GeneralSettings.rateUsOneShown == 0)
+                // if neither it nor the first prompt was shown before.
+                if (GeneralSettings.gamesInSession == 1 && GeneralSettings.numberOfAppStarts > 1 && GeneralSettings.numberOfAppStarts <= 3 && GeneralSettings.rateUsOneShown == 0 && GeneralSettings.rateUsTwoShown == 0)
                 {
                     GeneralSettings.rateUsTwoShown = 1;
 
@@ -203,6 +203,7 @@ public class GameControllerMenu : MonoBehaviour {
             if (facebookNativeFirstLoad)
             {
                 facebookNativeFirstLoad = false;
+                BannerAndInterstital.Instance.nativeAd.Dispose();
                 LoadNativeAds();
             }
             else
@@ -285,7 +286,7 @@ public class GameControllerMenu : MonoBehaviour {
     void OnDestroy()
     {
         // Ads are only created from the second start on, so nothing is disposed on the first.
-        if (GeneralSettings.numberOfAppStarts > 1 && BannerAndInterstital.Instance.nativeAd != null)
+        if (GeneralSettings.numberOfStarts > 1 && BannerAndInterstital.Instance.nativeAd != null)
         {
             int nativeAdsElemetnsLength = this.nativeElemets.Length;
             for (var i = 0; i < nativeAdsElemetnsLength; i++)
@@ -951,6 +952,7 @@ public class GameControllerMenu : MonoBehaviour {
                     packageDict = HelperClass.RemoveAt(packageDict, i);
                     packageName = HelperClass.RemoveAt(packageName, i);
                     gameOption.RemoveAt(i);
+                    i--;
                 }
             }
         }

@@ -168,5 +168,7 @@ public class RuleTests
         // The fourth level stands on page 4: page 2 is left out.
         Assert.EndsWith("level pages: page 4 shown", After(output, "wait 2"));
         Assert.Contains("level pages: page 7 shown, left arrow", After(output, "wait 1"));
+        // The pages open on page 0, so the next page is page 1.
+        Assert.Contains("level pages: page 1 shown", After(game.Run(StartButton, "click HorizontalScrollSnap.NextScreen", "wait 1"), "wait 1"));
     }
 }

@@ -119,8 +119,7 @@ namespace UnityEngine.UI.Extensions
         #region Unity methods
 
         /// <summary>
-        /// Positions are sampled only here; nothing else in this class rebuilds _positions or
-        /// _positionsLevels.
+        /// Positions are sampled here, and again by AddChild and RemoveChild when the pages change.
         /// </summary>
         void Awake()
         {
@@ -181,8 +180,8 @@ namespace UnityEngine.UI.Extensions
             }
             _lerp = false;
 
-            _currentScreen = StartingScreen;
-            _scroll_rect.horizontalNormalizedPosition = (_currentScreen - 1) * 1f / (_screens - 1);
+            _currentScreen = StartingScreen - 1;
+            _scroll_rect.horizontalNormalizedPosition = _currentScreen * 1f / (_screens - 1);
         }
 
         void Update()
@@ -376,10 +375,11 @@ namespace UnityEngine.UI.Extensions
 
         public void AddChild(GameObject GO)
         {
-            // The normalized position is zeroed before reparenting and reapplied from
-            // _currentScreen afterwards.
+            // The normalized position is zeroed before reparenting, the pages sampled again, and
+            // the position reapplied from _currentScreen afterwards.
             _scroll_rect.horizontalNormalizedPosition = 0;
             GO.transform.SetParent(_screensContainer);
+            Awake();
             _scroll_rect.horizontalNormalizedPosition = _currentScreen * 1f / (_screens - 1);
         }
         public void RemoveChild(int index, out GameObject ChildRemoved)
@@ -403,6 +403,7 @@ namespace UnityEngine.UI.Extensions
                     i++;
                 }
 
+                Awake();
                 if (_currentScreen > _screens - 1)
                 {
                     _currentScreen = _screens - 1;
