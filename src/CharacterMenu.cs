@@ -26,7 +26,7 @@ public class CharacterMenu : MonoBehaviour
 
     public Enums.CharacterMenuPhases CharacterMenuPhases { get { return characterMenuPhases; } set { characterMenuPhases = value; } }
 
-	string loremIspum = string.Empty;
+	string message = string.Empty;
 
     void Awake()
     {
@@ -74,20 +74,20 @@ public class CharacterMenu : MonoBehaviour
 				// A loaded bundle means similar games can be offered; otherwise the same panel
 				// asks about quitting.
 				if ( AssetsController.Instance.getAssetBundle() != null ) {
-					loremIspum = LanguageManager.characterMenuMoreSimilarGames;
+					message = LanguageManager.characterMenuMoreSimilarGames;
 				} else {
-					loremIspum = LanguageManager.quitGame;
+					message = LanguageManager.quitGame;
 				}
 
 				// Thai text is passed through ThaiFontAdjuster after the message is chosen,
 				// whichever one it is.
 				if (PlayerPrefs.GetString ("choosenLanguage") == "_th") {
-					loremIspum = ThaiFontAdjuster.Adjust(loremIspum);
+					message = ThaiFontAdjuster.Adjust(message);
 				}
                 break;
         }
 
-        StartCoroutine(AnimateText(loremIspum));
+        StartCoroutine(AnimateText(message));
     }
 
 	IEnumerator AnimateText(string strComplete, Transform fo = null)
@@ -129,8 +129,8 @@ public class CharacterMenu : MonoBehaviour
         TapToContinueText.SetActive(true);
         nextStepInTutorialButton.interactable = true;
         // Shows the whole message at once; it must match what AnimateText would have finished
-        // with, which is why both read loremIspum.
-        frameText.text = loremIspum;
+        // with, which is why both read message.
+        frameText.text = message;
 
 		if ( CharacterMenuPhases == Enums.CharacterMenuPhases.SHOW_4 ) { 
 			nextStepInTutorialButton.interactable = false;

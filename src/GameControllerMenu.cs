@@ -189,9 +189,9 @@ public class GameControllerMenu : MonoBehaviour {
       
             for (int i = 0; i < nativeAdsElemetnsLength; ++i)
             {
-              NativeAdClass nativeItervention = this.nativeElemets[i].transform.GetChild(0).GetComponent<NativeAdClass>();
-              nativeItervention.callToAction.text = BannerAndInterstital.Instance.nativeAd.CallToAction.ToUpper();
-              nativeItervention.title.text = BannerAndInterstital.Instance.nativeAd.Title.ToUpper();
+              NativeAdClass nativeAdSlot = this.nativeElemets[i].transform.GetChild(0).GetComponent<NativeAdClass>();
+              nativeAdSlot.callToAction.text = BannerAndInterstital.Instance.nativeAd.CallToAction.ToUpper();
+              nativeAdSlot.title.text = BannerAndInterstital.Instance.nativeAd.Title.ToUpper();
             }
         };
 
@@ -222,18 +222,18 @@ public class GameControllerMenu : MonoBehaviour {
 
         for (var i = 0; i < nativeAdsElemetnsLength; i++)
         {
-            NativeAdClass nativeItervention = this.nativeElemets[i].transform.GetChild(0).GetComponent<NativeAdClass>();
+            NativeAdClass nativeAdSlot = this.nativeElemets[i].transform.GetChild(0).GetComponent<NativeAdClass>();
 
             // The index picks both the sprite and the promoted game. Index 0 to 2 map to games one
             // to three, and any higher index maps to game four, so crossPromoImages must be
             // ordered to match.
-            randomImage = UnityEngine.Random.Range(0, nativeItervention.crossPromoImages.Length);
+            randomImage = UnityEngine.Random.Range(0, nativeAdSlot.crossPromoImages.Length);
 
-            nativeItervention.coverImage.sprite = nativeItervention.crossPromoImages[randomImage];
+            nativeAdSlot.coverImage.sprite = nativeAdSlot.crossPromoImages[randomImage];
             
             // Hides the first child of the ad content, which is not needed for the game's own
             // promotions.
-            nativeItervention.gameObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
+            nativeAdSlot.gameObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
 
             // A local is captured by the click listener, so each slot opens its own game. It
             // shadows the packageName field.
@@ -242,32 +242,32 @@ public class GameControllerMenu : MonoBehaviour {
             {
                 packageName = GeneralSettings.gameOneNativeInfo;
 
-                nativeItervention.title.text = LanguageManager.CrossPromoGameOne;
+                nativeAdSlot.title.text = LanguageManager.CrossPromoGameOne;
             }
             else if (randomImage == 1)
             {
                 packageName = GeneralSettings.gameTwoNativeInfo;
 
-                nativeItervention.title.text = LanguageManager.CrossPromoGameTwo;
+                nativeAdSlot.title.text = LanguageManager.CrossPromoGameTwo;
             }
             else if (randomImage == 2)
             {
                 packageName = GeneralSettings.gameThreeNativeInfo;
 
-                nativeItervention.title.text = LanguageManager.CrossPromoGameThree;
+                nativeAdSlot.title.text = LanguageManager.CrossPromoGameThree;
             }
             else
             {
                 packageName = GeneralSettings.gameFourNativeInfo;
 
-                nativeItervention.title.text = LanguageManager.CrossPromoGameFour;
+                nativeAdSlot.title.text = LanguageManager.CrossPromoGameFour;
             }
 
             // Listeners are cleared first so a repeat fallback does not stack several store
             // openings on one button.
-            nativeItervention.callToActionButton.onClick.RemoveAllListeners();
+            nativeAdSlot.callToActionButton.onClick.RemoveAllListeners();
 
-            nativeItervention.callToActionButton.onClick.AddListener(
+            nativeAdSlot.callToActionButton.onClick.AddListener(
                                     () =>
                                     {
                                         // The referrer is built from the running app's package
@@ -279,7 +279,7 @@ public class GameControllerMenu : MonoBehaviour {
                                         AndroidNativeFunctions.GetAppInfo().packageName.Split(new string[] { ".lanredor." }, System.StringSplitOptions.None)[1].Replace(" ", "%2520") + "%26utm_campaign%3DNativeCP");
                                     });
 
-            nativeItervention.callToAction.text = LanguageManager.playNow;
+            nativeAdSlot.callToAction.text = LanguageManager.playNow;
       }
     }
 

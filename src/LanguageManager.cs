@@ -207,8 +207,8 @@ public class LanguageManager : MonoBehaviour
     {
         // Resources.Load returns null when no TextAsset exists at that path, so reading .text
         // below would then throw.
-        var filename = Resources.Load<TextAsset>("JSON/Languages/Language" + choosenLanguage);
-        var jsonSourceAllData = (Dictionary<string, object>)Json.Deserialize(filename.text);
+        var languageFile = Resources.Load<TextAsset>("JSON/Languages/Language" + choosenLanguage);
+        var jsonSourceAllData = (Dictionary<string, object>)Json.Deserialize(languageFile.text);
         object stringsXML;
 
         // Starts empty so a file without an "xml" key leaves a list rather than null. Xml[0] then

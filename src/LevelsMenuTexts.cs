@@ -32,10 +32,10 @@ public class LevelsMenuTexts : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        SetLanguageInLelves();
+        SetLanguageInLevels();
     }
 
-    void SetLanguageInLelves()
+    void SetLanguageInLevels()
     {
         // Refreshes the strings before any field is read.
         LanguageManager.RefreshJSON();

@@ -42,7 +42,7 @@ public class LoadingController : MonoBehaviour
 
     private AsyncOperation asyncOperation;
 
-    private bool startLevel11to15 = false;
+    private bool downloadLevel = false;
 
     private int numberOfSceneToLoad;
 
@@ -110,20 +110,20 @@ public class LoadingController : MonoBehaviour
             //Loading Tutorial
             if (GeneralSettings.isTutorial == 0)
             {
-                startLevel11to15 = false;
+                downloadLevel = false;
                 asyncOperation = SceneManager.LoadSceneAsync("Tutorial");
             }
             //Loading regular game
             else if (GeneralSettings.currentWorld == 0)
             {
-                //if we need to download level 11-15
+                //if we need to download the level
                 if (GeneralSettings.currentLevel < 2 || Variables.testLocalLevelStatic)
                 {
-                    startLevel11to15 = false;
+                    downloadLevel = false;
                 }
                 else
                 {
-                    startLevel11to15 = true;
+                    downloadLevel = true;
                 }
 
                 regularObjects.SetActive(true);
@@ -180,7 +180,7 @@ public class LoadingController : MonoBehaviour
             asyncOperation.allowSceneActivation = false;
         }
 
-        if (startLevel11to15)
+        if (downloadLevel)
         {
 
             // Download fills the first half of the bar, so progress 0.6 shows 30 percent. The loop
@@ -211,7 +211,7 @@ public class LoadingController : MonoBehaviour
 
 
         //This part is for Storage downloading and decompressing - but not for Load scene from StreamingAssets
-        if (startLevel11to15)
+        if (downloadLevel)
         {
             while (assetController.decompressionProgress < 100)
             {
@@ -310,7 +310,7 @@ public class LoadingController : MonoBehaviour
             yield return null;
         }
 
-        startLevel11to15 = false;
+        downloadLevel = false;
 
         //End of loading
         loadingText.text = string.Format(LanguageManager.loading + "... 100%");

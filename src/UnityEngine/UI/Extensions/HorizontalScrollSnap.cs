@@ -311,12 +311,12 @@ namespace UnityEngine.UI.Extensions
             Vector3 closest = Vector3.zero;
             float distance = Mathf.Infinity;
 
-            foreach (Vector3 go in positions)
+            foreach (Vector3 position in positions)
             {
-                if (Vector3.Distance(start, go) < distance)
+                if (Vector3.Distance(start, position) < distance)
                 {
-                    distance = Vector3.Distance(start, go);
-                    closest = go;
+                    distance = Vector3.Distance(start, position);
+                    closest = position;
                 }
             }
             return closest;
