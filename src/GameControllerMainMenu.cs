@@ -67,8 +67,7 @@ public class GameControllerMainMenu : MonoBehaviour
 		UnlockNextLevel();
 		SetPointsToNextStars();
 		FillStarsInMainMenu();
-		int numberOfStarsLength = numberOfStars.Length;
-		for (int i = 0; i < numberOfStarsLength; i++)
+		for (int i = 0; i < numberOfStars.Length; i++)
 		{
 			// Assumes numberOfStars has no more entries than starsWonInLevel.
 			numberOfStars[i].text = GeneralSettings.starsWonInLevel[i] + "/5";
@@ -166,8 +165,7 @@ public class GameControllerMainMenu : MonoBehaviour
 	/// </summary>
 	private void UnlockNextLevel()
 	{
-		int num = levels.Length;
-		for (int i = 1; i < num; i++)
+		for (int i = 1; i < levels.Length; i++)
 		{
 			if (GeneralSettings.starsWonInLevel[i - 1] == 0 && Variables.isLevelUnlocked[i] == 0)
 			{
@@ -226,9 +224,9 @@ public class GameControllerMainMenu : MonoBehaviour
 				Variables.isLevelImageLoaded = true;
 			}
 		}
-		// Levels after the unlocked count show the locked text; a count of num-1 or more skips
-		// this loop.
-		for (int j = num - 1; j > GeneralSettings.numberOfUnlockedLevels; j--)
+		// Levels after the unlocked count show the locked text; a count of levels.Length - 1 or
+		// more skips this loop.
+		for (int j = levels.Length - 1; j > GeneralSettings.numberOfUnlockedLevels; j--)
 		{
 			unlockNextLevelText[j - 1].text = LanguageManager.locked;
 		}
@@ -241,8 +239,7 @@ public class GameControllerMainMenu : MonoBehaviour
 	/// </summary>
 	public void SetUnlockNextLevelText()
 	{
-		int num = levels.Length;
-		for (int i = 1; i < num; i++)
+		for (int i = 1; i < levels.Length; i++)
 		{
 			if (GeneralSettings.starsWonInLevel[i - 1] == 0 && Variables.isLevelUnlocked[i] == 0)
 			{
@@ -265,7 +262,7 @@ public class GameControllerMainMenu : MonoBehaviour
 				unlockNextLevelText[i - 1].text = LanguageManager.unlockNextLevelSingular;
 			}
 		}
-		for (int j = num - 1; j > GeneralSettings.numberOfUnlockedLevels; j--)
+		for (int j = levels.Length - 1; j > GeneralSettings.numberOfUnlockedLevels; j--)
 		{
 			unlockNextLevelText[j - 1].text = LanguageManager.locked;
 		}

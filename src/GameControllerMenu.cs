@@ -174,8 +174,7 @@ public class GameControllerMenu : MonoBehaviour {
         // disposes of it through the same singleton.
         BannerAndInterstital.Instance.nativeAd = new AudienceNetwork.NativeAd(GeneralSettings.nativeAdPlacementID);
 
-        int nativeAdsElemetnsLength = this.nativeElemets.Length;
-        for (var i = 0; i < nativeAdsElemetnsLength; i++)
+        for (var i = 0; i < this.nativeElemets.Length; i++)
         {
             Transform nativeChild = this.nativeElemets[i].transform;
             BannerAndInterstital.Instance.nativeAd.RegisterGameObjectForImpression(nativeChild.GetChild(0).gameObject, new Button[] { nativeChild.GetChild(6).GetComponent<Button>() });
@@ -187,7 +186,7 @@ public class GameControllerMenu : MonoBehaviour {
         {
             StartCoroutine(BannerAndInterstital.Instance.nativeAd.LoadCoverImage(BannerAndInterstital.Instance.nativeAd.CoverImageURL));
       
-            for (int i = 0; i < nativeAdsElemetnsLength; ++i)
+            for (int i = 0; i < this.nativeElemets.Length; ++i)
             {
               NativeAdClass nativeAdSlot = this.nativeElemets[i].transform.GetChild(0).GetComponent<NativeAdClass>();
               nativeAdSlot.callToAction.text = BannerAndInterstital.Instance.nativeAd.CallToAction.ToUpper();
@@ -217,10 +216,9 @@ public class GameControllerMenu : MonoBehaviour {
 
     void InitializeOurNativeAds()
     {
-        int nativeAdsElemetnsLength = this.nativeElemets.Length;
         int randomImage;
 
-        for (var i = 0; i < nativeAdsElemetnsLength; i++)
+        for (var i = 0; i < this.nativeElemets.Length; i++)
         {
             NativeAdClass nativeAdSlot = this.nativeElemets[i].transform.GetChild(0).GetComponent<NativeAdClass>();
 
@@ -288,8 +286,7 @@ public class GameControllerMenu : MonoBehaviour {
         // Ads are only created from the second start on, so nothing is disposed on the first.
         if (GeneralSettings.numberOfStarts > 1 && BannerAndInterstital.Instance.nativeAd != null)
         {
-            int nativeAdsElemetnsLength = this.nativeElemets.Length;
-            for (var i = 0; i < nativeAdsElemetnsLength; i++)
+            for (var i = 0; i < this.nativeElemets.Length; i++)
             {
                 BannerAndInterstital.Instance.nativeAd.Dispose();
             }

@@ -375,7 +375,7 @@ public class LoadingController : MonoBehaviour
         if (System.IO.Directory.Exists(Application.temporaryCachePath + "/ScenesCompressed"))
         {
             string[] files = System.IO.Directory.GetFiles(Application.temporaryCachePath + "/ScenesCompressed");
-            for (int i = 0, i_max = files.Length; i < i_max; i++)
+            for (int i = 0; i < files.Length; i++)
             {
                 if (files[i].Contains("Level " + level))
                 {
@@ -388,7 +388,7 @@ public class LoadingController : MonoBehaviour
         {
             string[] files = System.IO.Directory.GetFiles(Application.temporaryCachePath + "/ScenesDecompressed");
 
-            for (int i = 0, i_max = files.Length; i < i_max; i++)
+            for (int i = 0; i < files.Length; i++)
             {
                 if (files[i].Contains("Level " + level))
                 {
