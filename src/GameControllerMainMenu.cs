@@ -80,11 +80,11 @@ public class GameControllerMainMenu : MonoBehaviour
 	/// </summary>
 	public void SetPointsToNextStars()
 	{
-		// Caps the count at 10, so at most ten levels get text here; any value of 11 or more is
-		// saved back as 10.
-		if (GeneralSettings.numberOfUnlockedLevels >= 11)
+		// Caps the count at numberOfLevels, so at most that many levels get text here; any higher
+		// value is saved back as numberOfLevels.
+		if (GeneralSettings.numberOfUnlockedLevels > GeneralSettings.numberOfLevels)
 		{
-			GeneralSettings.numberOfUnlockedLevels = 10;
+			GeneralSettings.numberOfUnlockedLevels = GeneralSettings.numberOfLevels;
 		}
 		for (int i = 0; i < GeneralSettings.numberOfUnlockedLevels; i++)
 		{

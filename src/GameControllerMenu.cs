@@ -445,7 +445,6 @@ public class GameControllerMenu : MonoBehaviour {
 
     void Update()
     {
-        // START_CROSSPROMO SHOWING REWORK
         if (secondsToParse > 0 && !isCrossShown)
         {
             secondsToParse -= Time.deltaTime;
